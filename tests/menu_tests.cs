@@ -1,3 +1,4 @@
+using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -31,11 +32,16 @@ public class menu_tests : scene_test {
 		var server = new TcpListener (IPAddress.Loopback, 0);
 		server.Start ();
 		HttpClient.DefaultProxy = new WebProxy ("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port);
+		// Answers 200 to every request until it stops: a request that an earlier test left can come here too.
 		Task.Run (() => {
-			using (var client = server.AcceptTcpClient ()) {
-				var stream = client.GetStream ();
-				stream.Read (new byte[4096]);
-				stream.Write (System.Text.Encoding.ASCII.GetBytes ("HTTP/1.1 200 OK\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"));
+			while (true) {
+				using (var client = server.AcceptTcpClient ()) {
+					var stream = client.GetStream ();
+					var reader = new StreamReader (stream);
+					while (!string.IsNullOrEmpty (reader.ReadLine ())) {
+					}
+					stream.Write (System.Text.Encoding.ASCII.GetBytes ("HTTP/1.1 200 OK\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"));
+				}
 			}
 		});
 		checkInternet (true);
