@@ -273,7 +273,7 @@ public class PlayerScript : MonoBehaviour {
 				Handheld.Vibrate ();
 				if (transform.position.z + (sizeBounds.bounds.size.z/2) <= obj.transform.position.z - (boundsTwo.z/8)){
 					//PlayerFront
-					c.collided = true;
+					c.frontCollided = true;
 				} else if (transform.position.x + (sizeBounds.bounds.size.x/2) <= obj.transform.position.x - (boundsTwo.x/8)) {
 					//PlayerRight
 					c.collided = true;
