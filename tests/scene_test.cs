@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Reflection;
 using GoogleMobileAds.Common;
 using UnityEngine;
 using Xunit;
@@ -17,9 +19,19 @@ public abstract class scene_test {
 
 	protected StringWriter output = new StringWriter ();
 
+	// The statics of c as the game starts, taken before any test changes them.
+	static FieldInfo[] state = typeof(c).GetFields (BindingFlags.Public | BindingFlags.Static);
+	static object[] initial = state.Select (f => f.GetValue (null)).ToArray ();
+
+	protected static void resetState(){
+		for (int i = 0; i < state.Length; i++) {
+			state [i].SetValue (null, initial [i]);
+		}
+	}
+
 	protected scene_test(){
 		Engine.Reset ();
-		typeof(c).TypeInitializer.Invoke (null, null);
+		resetState ();
 		File.Delete ("PlayerPrefs.txt");
 		AdNetworkClient.failure = null;
 		AudioListener.volume = 1;
