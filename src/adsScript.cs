@@ -22,6 +22,7 @@ public static InterstitialAd interstitial;
 		interstitial = new InterstitialAd(interstitialId);
 		// One request is shared by the banner and interstitial loads.
 		request = new AdRequest.Builder().AddTestDevice("YOUR_TEST_DEVICE_ID").Build ();
+		initAds ();
 
 	}
 	

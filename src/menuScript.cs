@@ -16,6 +16,7 @@ public class menuScript : MonoBehaviour {
 		// Loads the stored highs before any run, so PlayerScript compares against the saved
 		// values.
 		SandRLocalData.retrieveData ();
+		SandRLocalData.retrieveAdsInfo ();
 
 		animator = exitScreen.GetComponent<Animator> ();
 		// The animator stays off until exit is confirmed. exitNo checks it, so after "exitYes" the
