@@ -33,43 +33,36 @@ public class ads_tests : scene_test {
 		Assert.Matches ("banner .* hidden(.|\n)*banner .* destroyed(.|\n)*banner .* created", printed ());
 	}
 
+	static void exitGame(){
+		Engine.Reset ();
+		load ("menuScreen");
+		scenes.command ("exit");
+		scenes.command ("exitYes");
+		Assert.True (Engine.quit);
+	}
+
 	[Fact]
 	public void exit_quits_at_once_when_ads_are_off_or_the_device_is_offline(){
 		PlayerPrefs.SetString ("Ads", "false");
 		c.isInternet = true;
-		load ("menuScreen");
-		scenes.command ("exit");
-		scenes.command ("exitYes");
-		Assert.True (Engine.quit);
+		exitGame ();
 		Assert.DoesNotContain ("interstitial YOUR_INTERSTITIAL_AD_UNIT_ID loading", printed ());
 
-		Engine.Reset ();
 		PlayerPrefs.SetString ("Ads", "true");
 		c.isInternet = false;
-		load ("menuScreen");
-		scenes.command ("exit");
-		scenes.command ("exitYes");
-		Assert.True (Engine.quit);
+		exitGame ();
 		Assert.DoesNotContain ("interstitial YOUR_INTERSTITIAL_AD_UNIT_ID loading", printed ());
 	}
 
 	[Fact]
 	public void exit_online_with_ads_shows_the_interstitial_and_quits_when_it_closes_or_fails(){
 		c.isInternet = true;
-		load ("menuScreen");
-		scenes.command ("exit");
-		printed ();
-		scenes.command ("exitYes");
-		Assert.True (Engine.quit);
+		exitGame ();
 		Assert.Matches ("banner .* hidden(.|\n)*banner .* destroyed(.|\n)*interstitial .* loading(.|\n)*interstitial .* shown, then closed", printed ());
 		Assert.False (adsScript.interstitial.IsLoaded ());
 
-		Engine.Reset ();
 		AdNetworkClient.failure = "no fill";
-		load ("menuScreen");
-		scenes.command ("exit");
-		scenes.command ("exitYes");
-		Assert.True (Engine.quit);
+		exitGame ();
 		Assert.DoesNotContain ("shown, then closed", printed ());
 	}
 
