@@ -348,7 +348,7 @@ namespace UnityEngine
 
 		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
 
-		public static void LoadLevelAsync(string name) { Engine.pendingLevel = name; }
+		public static void LoadLevelAsync(string name) { LoadLevel(name); }
 
 		public static void Quit()
 		{
@@ -419,7 +419,7 @@ namespace UnityEngine
 	{
 		public float aspect;
 
-		public static Camera main { get { return Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null); } }
+		public static Camera main { get { return Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Camera>()).FirstOrDefault(camera => camera != null); } }
 	}
 
 	public class Animator : Behaviour { }
