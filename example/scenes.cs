@@ -157,7 +157,7 @@ public static class scenes {
 
 		var sound = make ("sound").AddComponent<soundScript> ();
 		sound.soundOn = screen ("soundOn");
-		sound.soundOff = screen ("soundOff");
+		sound.soundOff = screen ("soundOff", false);
 
 		var popup = player.gameoverPopup;
 		var gameover = popup.AddComponent<gameoverScript> ();
