@@ -83,7 +83,7 @@ namespace UnityEngine
 		// Awake once an object is active, Start before the first other call, only on enabled ones.
 		static void Each(string method)
 		{
-			foreach (var b in objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList())
+			foreach (var b in objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList())
 			{
 				if (b.gameObject.destroyed || !b.gameObject.activeInHierarchy) continue;
 				if (!b.awake)
@@ -123,9 +123,14 @@ namespace UnityEngine
 			touching = overlapping;
 			foreach (var (a, b) in entered)
 			{
-				foreach (var script in a.gameObject.components.OfType<MonoBehaviour>().Where(s => s.enabled).ToList()) Send(script, "OnTriggerEnter", b);
-				foreach (var script in b.gameObject.components.OfType<MonoBehaviour>().Where(s => s.enabled).ToList()) Send(script, "OnTriggerEnter", a);
+				Enter(a, b);
+				Enter(b, a);
 			}
+		}
+
+		static void Enter(Collider self, Collider other)
+		{
+			foreach (var script in self.gameObject.components.OfType<MonoBehaviour>().Where(s => s.enabled).ToList()) Send(script, "OnTriggerEnter", other);
 		}
 
 		internal static void Step(MonoBehaviour owner, IEnumerator routine)
