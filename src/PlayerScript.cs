@@ -277,15 +277,19 @@ public class PlayerScript : MonoBehaviour {
 				} else if (transform.position.x + (sizeBounds.bounds.size.x/2) <= obj.transform.position.x - (boundsTwo.x/8)) {
 					//PlayerRight
 					c.collided = true;
-					// A hit from the right pushes the player one lane left.
-					roadLane -= 1;
-					newPosition = new Vector3(newPosition.x - moveDistance, transform.position.y, transform.position.z);
+					// A hit from the right pushes the player one lane left, unless it is in the leftmost lane.
+					if(roadLane > 1){
+						roadLane -= 1;
+						newPosition = new Vector3(newPosition.x - moveDistance, transform.position.y, transform.position.z);
+					}
 				} else if (transform.position.x - (sizeBounds.bounds.size.x/2) >= obj.transform.position.x + (boundsTwo.x/8)) {
 					//PlayerLeft
 					c.collided = true;
-					// A hit from the left pushes the player one lane right.
-					roadLane += 1;
-					newPosition = new Vector3(newPosition.x + moveDistance, transform.position.y, transform.position.z);
+					// A hit from the left pushes the player one lane right, unless it is in the rightmost lane.
+					if(roadLane < 4){
+						roadLane += 1;
+						newPosition = new Vector3(newPosition.x + moveDistance, transform.position.y, transform.position.z);
+					}
 				} else if (transform.position.z + (sizeBounds.bounds.size.z/2) >= obj.transform.position.z - (boundsTwo.z/8)) {
 					//PlayerBack
 					c.frontCollided = true;

@@ -69,6 +69,15 @@ public class driving_tests : scene_test {
 		Assert.Equal (speed + 5, c.speed, 1);
 		Assert.Equal (2, c.accidentCount);
 		Assert.Equal (-4.2f, find ("car").position.x, 2);
+
+		// In the leftmost lane a hit from the right leaves the car on the road.
+		car.position = new Vector3 (0, 0, 50);
+		Engine.Frame ();
+		car.position = new Vector3 (-2.5f, 0, 0);
+		Engine.Frame ();
+		Assert.Equal (3, c.accidentCount);
+		Engine.Run (1);
+		Assert.Equal (-4.2f, find ("car").position.x, 2);
 	}
 
 	[Fact]
