@@ -25,7 +25,10 @@ public class interstitialScript : MonoBehaviour {
 			adsScript.interstitial.Show();		
 		}
 		
+		// Removed first, so that each handler is added once however many frames this runs.
+		adsScript.interstitial.AdClosed -= HandleInterstitialClosed;
 		adsScript.interstitial.AdClosed += HandleInterstitialClosed;
+		adsScript.interstitial.AdFailedToLoad -= HandleInterstitialFailedToLoad;
 		adsScript.interstitial.AdFailedToLoad += HandleInterstitialFailedToLoad;
 	}
 

@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Reflection;
+using GoogleMobileAds.Api;
 using GoogleMobileAds.Common;
 using UnityEngine;
 using UnityEngine.UI;
@@ -60,6 +62,9 @@ public class ads_tests : scene_test {
 		exitGame ();
 		Assert.Matches ("banner .* hidden(.|\n)*banner .* destroyed(.|\n)*interstitial .* loading(.|\n)*interstitial .* shown, then closed", printed ());
 		Assert.False (adsScript.interstitial.IsLoaded ());
+		// The handlers are added once, not once a frame.
+		var closed = (System.Delegate) typeof(InterstitialAd).GetField ("AdClosed", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (adsScript.interstitial);
+		Assert.Single (closed.GetInvocationList ());
 
 		AdNetworkClient.failure = "no fill";
 		exitGame ();
