@@ -26,16 +26,16 @@ public class carsScript : MonoBehaviour {
 			// example, c.speed 4 moves traffic forward 6 units per second.
 			if (c.speed < speed && !c.powerOff) {
 				transform.Translate (Vector3.forward * (speed - c.speed) * Time.fixedDeltaTime);
-				wheelFR.transform.Rotate (speed - c.speed * Time.fixedDeltaTime, 0, 0);
-				wheelFL.transform.Rotate (speed - c.speed * Time.fixedDeltaTime, 0, 0);
-				wheelRL.transform.Rotate (speed - c.speed * Time.fixedDeltaTime, 0, 0);
-				wheelRR.transform.Rotate (speed - c.speed * Time.fixedDeltaTime, 0, 0);
+				wheelFR.transform.Rotate ((speed - c.speed) * Time.fixedDeltaTime, 0, 0);
+				wheelFL.transform.Rotate ((speed - c.speed) * Time.fixedDeltaTime, 0, 0);
+				wheelRL.transform.Rotate ((speed - c.speed) * Time.fixedDeltaTime, 0, 0);
+				wheelRR.transform.Rotate ((speed - c.speed) * Time.fixedDeltaTime, 0, 0);
 			} else if (c.speed > speed) {
 				transform.Translate (-Vector3.forward * (c.speed - speed) * Time.fixedDeltaTime);
-				wheelFR.transform.Rotate (c.speed - speed * Time.fixedDeltaTime, 0, 0);
-				wheelFL.transform.Rotate (c.speed - speed * Time.fixedDeltaTime, 0, 0);
-				wheelRL.transform.Rotate (c.speed - speed * Time.fixedDeltaTime, 0, 0);
-				wheelRR.transform.Rotate (c.speed - speed * Time.fixedDeltaTime, 0, 0);
+				wheelFR.transform.Rotate ((c.speed - speed) * Time.fixedDeltaTime, 0, 0);
+				wheelFL.transform.Rotate ((c.speed - speed) * Time.fixedDeltaTime, 0, 0);
+				wheelRL.transform.Rotate ((c.speed - speed) * Time.fixedDeltaTime, 0, 0);
+				wheelRR.transform.Rotate ((c.speed - speed) * Time.fixedDeltaTime, 0, 0);
 			}
 
 		}

@@ -233,8 +233,7 @@ public class roadScript : MonoBehaviour {
 		if (lastItem.transform.position.z <= (c.roadStart - c.distanceBetweenItems))
 			itemSpawning();
 
-		// The same index shift applies here: the item after a removed one skips its move for that
-		// frame.
+		// i steps back after RemoveAt, so the item that shifts down is still moved this frame.
 		for (int i = 0; i < activeItems.Count; i++) 
 		{
 			//moving active items
@@ -245,6 +244,7 @@ public class roadScript : MonoBehaviour {
 			{
 				Destroy (activeItems [i]);
 				activeItems.RemoveAt (i);
+				i--;
 			}
 		}
 	}
