@@ -10,7 +10,7 @@ public class facebookScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		FB.Init(myFunction, OnHideUnity);
+		FB.Init(OnInitComplete, OnHideUnity);
 	}
 
 	void decideImage(){
@@ -35,7 +35,7 @@ public class facebookScript : MonoBehaviour {
 		}
 	}
 
-	void myFunction(){}
+	void OnInitComplete(){}
 
 	void OnHideUnity(bool isGameShown)
 	{
