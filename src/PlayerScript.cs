@@ -267,14 +267,14 @@ public class PlayerScript : MonoBehaviour {
 		// collider's size. Further hits are ignored while c.collided or c.frontCollided is set.
 		if(obj.gameObject != checkPoint){
 			if(!c.collided && !c.frontCollided){
-				Collider sizeBounds = gameObject.GetComponent<Collider>();
-				var boundsTwo = obj.GetComponent<Collider>().bounds.size;
+				Collider playerCollider = gameObject.GetComponent<Collider>();
+				var otherSize = obj.GetComponent<Collider>().bounds.size;
 				cameraShake.DoShake ();
 				Handheld.Vibrate ();
-				if (transform.position.z + (sizeBounds.bounds.size.z/2) <= obj.transform.position.z - (boundsTwo.z/8)){
+				if (transform.position.z + (playerCollider.bounds.size.z/2) <= obj.transform.position.z - (otherSize.z/8)){
 					//PlayerFront
 					c.frontCollided = true;
-				} else if (transform.position.x + (sizeBounds.bounds.size.x/2) <= obj.transform.position.x - (boundsTwo.x/8)) {
+				} else if (transform.position.x + (playerCollider.bounds.size.x/2) <= obj.transform.position.x - (otherSize.x/8)) {
 					//PlayerRight
 					c.collided = true;
 					// A hit from the right pushes the player one lane left, unless it is in the leftmost lane.
@@ -282,7 +282,7 @@ public class PlayerScript : MonoBehaviour {
 						roadLane -= 1;
 						newPosition = new Vector3(newPosition.x - moveDistance, transform.position.y, transform.position.z);
 					}
-				} else if (transform.position.x - (sizeBounds.bounds.size.x/2) >= obj.transform.position.x + (boundsTwo.x/8)) {
+				} else if (transform.position.x - (playerCollider.bounds.size.x/2) >= obj.transform.position.x + (otherSize.x/8)) {
 					//PlayerLeft
 					c.collided = true;
 					// A hit from the left pushes the player one lane right, unless it is in the rightmost lane.
@@ -290,7 +290,7 @@ public class PlayerScript : MonoBehaviour {
 						roadLane += 1;
 						newPosition = new Vector3(newPosition.x + moveDistance, transform.position.y, transform.position.z);
 					}
-				} else if (transform.position.z + (sizeBounds.bounds.size.z/2) >= obj.transform.position.z - (boundsTwo.z/8)) {
+				} else if (transform.position.z + (playerCollider.bounds.size.z/2) >= obj.transform.position.z - (otherSize.z/8)) {
 					//PlayerBack
 					c.frontCollided = true;
 				}
